@@ -16,7 +16,7 @@ namespace EchoSpace
         public float start_frame { get { return start; } }
         public float end_frame { get { return end; } }
 
-        public Event(Difficulty diff, int start_frame, Spawn[] spawns)
+        public Event(Difficulty diff, int start_frame, params Spawn[] spawns)
             : this(diff, start_frame, spawns, spawns.Length, 0)
         { }
         public Event(Difficulty diff, int start_frame, Spawn[] spawns, int spawn_delay)

@@ -365,10 +365,10 @@ namespace EchoSpace
         {
             if (name == "explosion")
             {
-                this.sounds["explosion3"].Play(0.7f, MathHelper.Lerp(-0.5f, 0.5f, (float)this.random.NextDouble()), 0);
+                this.sounds["explosion3"].Play(0.7f, MathHelper.Lerp(-0.5f, 0.5f, (float)this.randNum.NextDouble()), 0);
             }
             else if (name == "pop_low") {
-                this.sounds[name].Play(0.15f, MathHelper.Lerp(-0.3f, 0.3f, (float)this.random.NextDouble()), 0);
+                this.sounds[name].Play(0.15f, MathHelper.Lerp(-0.3f, 0.3f, (float)this.randNum.NextDouble()), 0);
             }
             else if (name == "hit")
             {
@@ -376,24 +376,24 @@ namespace EchoSpace
                 {
                     if (sound.State != SoundState.Playing)
                     {
-                        sound.Pitch = MathHelper.Lerp(-0.03f, 0.03f, (float)this.random.NextDouble());
+                        sound.Pitch = MathHelper.Lerp(-0.03f, 0.03f, (float)this.randNum.NextDouble());
                         sound.Play();
                         break;
                     }
                 }
             }
             else if (name == "charge") {
-                this.sounds["charge"].Play(0.1f, MathHelper.Lerp(-0.2f, 0.2f, (float)this.random.NextDouble()), 0);
+                this.sounds["charge"].Play(0.1f, MathHelper.Lerp(-0.2f, 0.2f, (float)this.randNum.NextDouble()), 0);
             }
             else if (name == "bip1" || name == "bip2" || name == "bip3" || name == "bip4") {
                 this.sounds[name].Play(0.45f, 0, 0);
             }
             else if (name == "warp_recharge") {
-                this.sounds[name].Play(0.25f, MathHelper.Lerp(-0.05f, 0.05f, (float)this.random.NextDouble()), 0f);
+                this.sounds[name].Play(0.25f, MathHelper.Lerp(-0.05f, 0.05f, (float)this.randNum.NextDouble()), 0f);
             }
             else if (name == "bomb") {
-                this.sounds["explosion3"].Play(0.75f, MathHelper.Lerp(-0.6f, 0.2f, (float)this.random.NextDouble()), 0);
-                this.sounds["pop_low"].Play(0.15f, MathHelper.Lerp(-0.5f, 0.1f, (float)this.random.NextDouble()), 0);
+                this.sounds["explosion3"].Play(0.75f, MathHelper.Lerp(-0.6f, 0.2f, (float)this.randNum.NextDouble()), 0);
+                this.sounds["pop_low"].Play(0.15f, MathHelper.Lerp(-0.5f, 0.1f, (float)this.randNum.NextDouble()), 0);
             }
             else
                 this.sounds[name].Play(0.5f, 0, 0);

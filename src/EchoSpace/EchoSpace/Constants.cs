@@ -38,7 +38,10 @@ namespace EchoSpace {
     public enum Difficulty {
         easy,
         advanced,
-        expert
+        expert,
+        standard = easy,
+        normal = easy,
+        hard = expert
     }
 
     public enum EnemyBehavior {
@@ -51,7 +54,9 @@ namespace EchoSpace {
         bounce_off_walls,
 
         wobble,
-        shoot_target
+        shoot_target,
+        straight = face_angle,
+        move_forward = face_angle
 
     }
 

@@ -47,7 +47,7 @@ namespace EchoSpace
                 }
             }
             else
-                screen_manager.AddScreen(new PurchaseErrorScreen(menu.Content), playerIndex);
+                screen_manager.AddScreen(new PurchaseErrorScreen(parent_menu.Content), playerIndex);
         }
     }
 
@@ -70,7 +70,7 @@ namespace EchoSpace
         {
             base.action(playerIndex);
 
-            menu.ExitScreen();
+            parent_menu.ExitScreen();
         }
     }
 }

@@ -14,8 +14,8 @@ namespace EchoSpace
             label = "Resume Game";
             y = 240;
 
-            texture = h.Content.Load<Texture2D>(@"menu\resume");
-            texture_highlight = h.Content.Load<Texture2D>(@"menu\resume_highlight");
+            texture = parent_menu.Content.Load<Texture2D>(@"menu\resume");
+            texture_highlight = parent_menu.Content.Load<Texture2D>(@"menu\resume_highlight");
 
             center = new Vector2(
                 texture.Width / 2,
@@ -42,7 +42,7 @@ namespace EchoSpace
         public override void action(PlayerIndex playerIndex)
         {
             base.action(playerIndex);
-            h.ExitScreen();
+            parent_menu.ExitScreen();
         }
     }
 
@@ -54,8 +54,8 @@ namespace EchoSpace
             label = "Quit to Main Menu";
             y = set_y;
 
-            texture = h.Content.Load<Texture2D>(@"menu\quit");
-            texture_highlight = h.Content.Load<Texture2D>(@"menu\quit_highlight");
+            texture = parent_menu.Content.Load<Texture2D>(@"menu\quit");
+            texture_highlight = parent_menu.Content.Load<Texture2D>(@"menu\quit_highlight");
 
             center = new Vector2(
                 texture.Width / 2,
@@ -88,7 +88,7 @@ namespace EchoSpace
 
             screen_manager.AddScreen(
                 new ConfirmQuit(
-                    h.Content), playerIndex);
+                    parent_menu.Content), playerIndex);
         }
     }
 

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using EchoSpace;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EchoSpace.Tests
+{
+    // Runs every test's steps on one thread of its own, where the game is created:
+    // MonoGame wants its graphics calls on that thread and one game at a time.
+    static class GameThread
+    {
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static GameThread()
+        {
+            Thread thread = new Thread(() =>
+            {
+                foreach (Action step in work.GetConsumingEnumerable())
+                    step();
+            });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        public static void Run(Action<GameRunner> test)
+        {
+            Exception failure = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try
+                    {
+                        using (GameRunner runner = new GameRunner())
+                            test(runner);
+                    }
+                    catch (Exception e) { failure = e; }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+            if (failure != null)
+                throw new Exception(failure.Message, failure);
+        }
+    }
+
+    // The real game, started and stepped frame by frame at the fixed 60 Hz time step.
+    class GameRunner : IDisposable
+    {
+        public readonly EchoSpaceGame game;
+        public readonly ScreenManager manager;
+        TimeSpan total;
+
+        public GameRunner()
+        {
+            game = new EchoSpaceGame();
+            manager = game.Components.OfType<ScreenManager>().Single();
+            game.RunOneFrame();
+        }
+
+        public void Frame()
+        {
+            total += TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
+            GameTime time = new GameTime(total, TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60));
+            manager.Update(time);
+            manager.Draw(time);
+        }
+
+        // Steps frames until the condition holds; fails after max frames.
+        public void Until(Func<bool> condition, int max = 600)
+        {
+            for (int frame = 0; !condition(); frame++)
+            {
+                Assert.True(frame < max, "condition not reached in " + max + " frames");
+                Frame();
+            }
+        }
+
+        public T Top<T>() where T : GameScreen
+        {
+            return manager.GetScreens().Last() as T;
+        }
+
+        public T Find<T>() where T : GameScreen
+        {
+            return manager.GetScreens().OfType<T>().FirstOrDefault();
+        }
+
+        // Hands one new key press, button press or click to the top screen.
+        public void Press(Keys key = Keys.None, Buttons button = 0, Point? click = null, Point? move = null)
+        {
+            InputState input = new InputState();
+            input.CurrentKeyboardStates[0] = new KeyboardState(key);
+            input.CurrentGamePadStates[0] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, button);
+            Point at = click ?? move ?? Point.Zero;
+            SetMouse(input, "_lastMouseState", new MouseState(move.HasValue ? -1 : at.X, at.Y, 0, ButtonState.Released, 0, 0, 0, 0));
+            SetMouse(input, "_currentMouseState", new MouseState(at.X, at.Y, 0, click.HasValue ? ButtonState.Pressed : ButtonState.Released, 0, 0, 0, 0));
+            manager.GetScreens().Last(s => s.IsActive || s.ScreenState == ScreenState.TransitionOn).HandleInput(input);
+        }
+
+        static void SetMouse(InputState input, string field, MouseState state)
+        {
+            typeof(InputState).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(input, state);
+        }
+
+        public void Dispose()
+        {
+            game.Dispose();
+        }
+    }
+}
