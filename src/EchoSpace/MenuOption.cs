@@ -14,7 +14,7 @@ namespace EchoSpace
         protected Vector2 center;
         protected Rectangle rect;
         public Rectangle collision;
-        bool selected;
+        internal bool selected;
 
         protected MenuBase parent_menu;
         protected ScreenManager screen_manager;

@@ -148,7 +148,7 @@ namespace EchoSpace
         protected override void UnloadContent()
         {
             //tell all the screens to unload their content
-            foreach (GameScreen screen in screens)
+            foreach (GameScreen screen in screens.ToArray())
             {
                 screen.UnloadContent();
             }

@@ -93,16 +93,34 @@ namespace EchoSpace.Tests
             return manager.GetScreens().OfType<T>().FirstOrDefault();
         }
 
-        // Hands one new key press, button press or click to the top screen.
-        public void Press(Keys key = Keys.None, Buttons button = 0, Point? click = null, Point? move = null)
+        // Hands one new key press, button press, mouse move or click to the top screen, as ScreenManager does.
+        public void Press(Keys key = Keys.None, Buttons button = 0, Point? click = null, Point? move = null,
+                          PlayerIndex player = PlayerIndex.One)
         {
             InputState input = new InputState();
-            input.CurrentKeyboardStates[0] = new KeyboardState(key);
-            input.CurrentGamePadStates[0] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, button);
+            input.CurrentKeyboardStates[(int)player] = new KeyboardState(key);
+            input.CurrentGamePadStates[(int)player] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, button);
             Point at = click ?? move ?? Point.Zero;
             SetMouse(input, "_lastMouseState", new MouseState(move.HasValue ? -1 : at.X, at.Y, 0, ButtonState.Released, 0, 0, 0, 0));
             SetMouse(input, "_currentMouseState", new MouseState(at.X, at.Y, 0, click.HasValue ? ButtonState.Pressed : ButtonState.Released, 0, 0, 0, 0));
-            manager.GetScreens().Last(s => s.IsActive || s.ScreenState == ScreenState.TransitionOn).HandleInput(input);
+            manager.GetScreens().Last(s => s.ScreenState == ScreenState.TransitionOn ||
+                                           s.ScreenState == ScreenState.Active).HandleInput(input);
+        }
+
+        // Skips the splash and waits for the title menu.
+        public Menu ToMenu()
+        {
+            if (Top<CribLogo>() != null)
+                Press(Keys.Enter);
+            Until(() => Top<Menu>() != null && Top<Menu>().IsActive);
+            return Top<Menu>();
+        }
+
+        // Waits until the screen of type T is on top and active.
+        public T Active<T>(int max = 600) where T : GameScreen
+        {
+            Until(() => Top<T>() != null && Top<T>().ScreenState == ScreenState.Active, max);
+            return Top<T>();
         }
 
         static void SetMouse(InputState input, string field, MouseState state)
