@@ -228,7 +228,7 @@ namespace EchoSpace
             //decelerate to not fly past our target
             if (diff_distance <= brake_thresh && Math.Abs(diff) < MathHelper.PiOver2) //make sure we're moving towards our target
             {
-                if (velocity.Length() < acceleration_from_gas)
+                if (velocity.Length() <= acceleration_from_gas)
                 {
                     resultant_acceleration = -velocity;
                 }

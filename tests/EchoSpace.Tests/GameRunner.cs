@@ -93,18 +93,73 @@ namespace EchoSpace.Tests
             return manager.GetScreens().OfType<T>().FirstOrDefault();
         }
 
-        // Hands one new key press, button press, mouse move or click to the top screen, as ScreenManager does.
+        // Hands one new key press, button press, stick, mouse move or click to the top screen, as ScreenManager does.
         public void Press(Keys key = Keys.None, Buttons button = 0, Point? click = null, Point? move = null,
-                          PlayerIndex player = PlayerIndex.One)
+                          PlayerIndex player = PlayerIndex.One, Vector2 right_stick = default, bool right_click = false)
         {
             InputState input = new InputState();
             input.CurrentKeyboardStates[(int)player] = new KeyboardState(key);
-            input.CurrentGamePadStates[(int)player] = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, button);
+            input.CurrentGamePadStates[(int)player] = new GamePadState(Vector2.Zero, right_stick, 0, 0, button);
             Point at = click ?? move ?? Point.Zero;
             SetMouse(input, "_lastMouseState", new MouseState(move.HasValue ? -1 : at.X, at.Y, 0, ButtonState.Released, 0, 0, 0, 0));
-            SetMouse(input, "_currentMouseState", new MouseState(at.X, at.Y, 0, click.HasValue ? ButtonState.Pressed : ButtonState.Released, 0, 0, 0, 0));
+            SetMouse(input, "_currentMouseState", new MouseState(at.X, at.Y, 0, click.HasValue ? ButtonState.Pressed : ButtonState.Released, 0,
+                                                                 right_click ? ButtonState.Pressed : ButtonState.Released, 0, 0));
             manager.GetScreens().Last(s => s.ScreenState == ScreenState.TransitionOn ||
                                            s.ScreenState == ScreenState.Active).HandleInput(input);
+        }
+
+        // Holds the same input for a number of frames.
+        public void Hold(int frames, Keys key = Keys.None, Vector2 right_stick = default, Point? move = null)
+        {
+            for (int frame = 0; frame < frames; frame++)
+            {
+                Frame();
+                Press(key, right_stick: right_stick, move: move);
+            }
+        }
+
+        // Starts a game from the title menu as a player does, by keys or by mouse.
+        public GameplayScreen Play(Difficulty difficulty = Difficulty.easy, bool mouse = false)
+        {
+            ToMenu();
+            int option = (int)difficulty;
+            if (mouse)
+            {
+                Press(click: new Point(400, 340));
+                Active<StartGame>();
+                Press(click: new Point(400, 340 + 50 * option));
+            }
+            else
+            {
+                Press(Keys.Enter);
+                Active<StartGame>();
+                for (int down = 0; down < option; down++)
+                    Press(Keys.Down);
+                Press(Keys.Enter);
+            }
+            return Active<GameplayScreen>(900);
+        }
+
+        // Reads a field the screens keep to themselves.
+        public static T Get<T>(object owner, string name)
+        {
+            return (T)Field(owner, name).GetValue(owner);
+        }
+
+        public static void Set(object owner, string name, object value)
+        {
+            Field(owner, name).SetValue(owner, value);
+        }
+
+        static FieldInfo Field(object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                    return field;
+            }
+            throw new ArgumentException(name);
         }
 
         // Skips the splash and waits for the title menu.

@@ -111,6 +111,7 @@ namespace EchoSpace
             this.player_score = new Score(this);
             cursor_aim = new CurorAim(this, -1000f, -1000f);
             cursor_aim.hide();
+            mouse_active = ((EchoSpaceGame)ScreenManager.Game).mouse_active;
             
             star_field = new Starfield(this);
             this.player_ship = new PlayerShipSolid(this, 400f, 100f);
@@ -886,6 +887,18 @@ namespace EchoSpace
 
             Vector2 world_mouse_pos = new Vector2(mouseState.X / screen_ratio - this.ScreenManager.sprite_translate, ( (this.ScreenManager.Game.GraphicsDevice.Viewport.Height - mouseState.Y ) ) / screen_ratio );
             cursor_aim.update_position(world_mouse_pos);
+            this.ScreenManager.Game.IsMouseVisible = false;
+
+            //the aim cursor shows while the mouse moves, and hides after cursor_timeout frames without movement
+            if (mouseState.Position != input.LastMouseState.Position)
+            {
+                cursor_aim.unhide();
+                cursor_show_timer = cursor_timeout;
+            }
+            else if (cursor_show_timer > 0 && --cursor_show_timer == 0)
+            {
+                cursor_aim.hide();
+            }
 
             if (player_ship.decoy_active)
             {
@@ -1147,6 +1160,7 @@ namespace EchoSpace
                     explosion.draw();
             }
 
+            this.player_score.draw();
             this.teleport_charge.draw();
             this.player_lives.draw();
             this.health_meter.draw();
