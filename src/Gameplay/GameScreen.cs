@@ -122,7 +122,11 @@ namespace EchoSpace
             {
                 screenState = ScreenState.TransitionOff;
                 if (!UpdateTransition(gameTime, TransitionOffTime, 1))
+                {
+                    // gone: its frame logic no longer runs
                     ScreenManager.RemoveScreen(this);
+                    return;
+                }
             }
             else if (coveredByOtherScreen)
             {
