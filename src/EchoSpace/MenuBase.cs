@@ -61,18 +61,17 @@ namespace EchoSpace
                 base_game.mouse_active = false;
                 OnCancel(playerIndex);
             }
-            else
+            else if (input.CurrentMouseState.Position != input.LastMouseState.Position || input.IsNewMouseLeftClick())
             {
                 // the mouse position taken back into grid space
                 Vector2 mouse = Vector2.Transform(
                     new Vector2(input.CurrentMouseState.X, input.CurrentMouseState.Y),
                     Matrix.Invert(sprite_scale));
-                bool moved = input.CurrentMouseState.Position != input.LastMouseState.Position;
                 bool clicked = input.IsNewMouseLeftClick();
 
                 for (int option = 0; option < menu_options.Length; option++)
                 {
-                    if ((moved || clicked) && menu_options[option].collision.Contains((int)mouse.X, (int)mouse.Y))
+                    if (menu_options[option].collision.Contains((int)mouse.X, (int)mouse.Y))
                     {
                         base_game.mouse_active = true;
                         change_selection(option);
