@@ -70,6 +70,10 @@ class MenuStars : GameScreen
  {
   base.UnloadContent();
   content.Unload();
+  renderTargetStars.Dispose();
+  renderTargetStarsPrevious.Dispose();
+  starsTexture.Dispose();
+  blursTexture.Dispose();
  }
 
  public void add_star()

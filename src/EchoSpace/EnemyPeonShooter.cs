@@ -12,6 +12,7 @@ namespace EchoSpace
             behaviors = new EnemyBehavior[] { EnemyBehavior.straight, EnemyBehavior.shoot_target, EnemyBehavior.ram_target };
 
             turn_accel = 0.005F;
+            turn_top_speed = 0.05F;
             turn_lock = (float)(Math.PI / 2);
 
             acceleration = 0.15F;

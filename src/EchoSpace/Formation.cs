@@ -510,7 +510,7 @@ namespace EchoSpace
         public static Event angle_stripe_rev(int time, Difficulty difficulty) {
             return new Event(difficulty, time, new Spawn[] {
                 //name                  x    y         angle                 start dt
-                new Spawn("EnemyBigBeamer", -200,  550, (float) Math.PI, "frontbar", "",
+                new Spawn("EnemyBigBeamer", -200,  550, 0.0f, "frontbar", "",
                           Waypoint.topright_bottomright, Vector2.Zero, 1),
                 new Spawn("EnemyBigBeamer",   50,  900, -(float) (0.5 * Math.PI), "", "frontbar",
                           Waypoint.bottomleft_bottomright, Vector2.Zero, 1),

@@ -11,6 +11,8 @@ namespace EchoSpace
     public class GameScreen
     {
         protected ContentManager content;
+        //true when LoadContent made the content manager, which is then this screen's to unload
+        bool own_content;
         public ContentManager Content
         {
             get { return content; }
@@ -95,11 +97,16 @@ namespace EchoSpace
         public virtual void LoadContent()
         {
             if (content == null)
+            {
                 content = new ContentManager(ScreenManager.Game.Services, "Content");
+                own_content = true;
+            }
         }
 
         public virtual void UnloadContent()
         {
+            if (own_content)
+                content.Unload();
         }
 
         public Texture2D get_texture(string name)

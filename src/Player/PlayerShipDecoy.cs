@@ -99,7 +99,8 @@ namespace EchoSpace
             sprite_effect = new SpriteEffects(); //for flipping the texture if needed
             Vector2 tether_vector = player.position - position;
             float tether_length = tether_vector.Length() + 21; //+21 so the collision area overlaps just a bit with the player's
-            tether_vector.Normalize();
+            if (tether_vector != Vector2.Zero)
+                tether_vector.Normalize();
             Vector2 start_target = position + (tether_vector * tether_length);
 
             tether_beam = new BeamRect(new Vector2(x, y), start_target, 10);
@@ -334,7 +335,8 @@ namespace EchoSpace
 
             Vector2 tether_vector = player.position - position;
             float tether_length = tether_vector.Length() + 21; //+21 so the collision area overlaps just a bit with the player's
-            tether_vector.Normalize();
+            if (tether_vector != Vector2.Zero)
+                tether_vector.Normalize();
             Vector2 end_target = position + (tether_vector * tether_length);
 
             tether_rect.X = x_draw;

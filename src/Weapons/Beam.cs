@@ -508,6 +508,7 @@ namespace EchoSpace
         {
             // beam length
             beam_length = 80f;
+            beam_rect.calc_end(angle, beam_length);
 
             // initial display rectangle
             display_rect.Height = (int)beam_length;

@@ -91,6 +91,37 @@ namespace EchoSpace.Tests
         }
 
         [Fact]
+        public void EnemiesTurnToRamAndBeamsHurtWhereTheyAreDrawn()
+        {
+            GameThread.Run(run =>
+            {
+                GameplayScreen game = run.Play();
+                Ship ship = game.get_player_ship();
+
+                // a peon shooter heading past the ship turns towards it
+                EnemyPeonShooter shooter = new EnemyPeonShooter(game, ship.x_pos, ship.y_pos + 300, 0);
+                game.add_enemy(shooter);
+                run.Hold(30);
+                Assert.True(shooter.angle < -0.2f);
+
+                // a short beam hurts along its own short length only
+                Enemy near = new EnemyPeon(game, 160, 300, 0);
+                Enemy far = new EnemyPeon(game, 600, 300, 0);
+                Beam beam = new BeamYellowShortAngle(game, new EnemyPeon(game, 100, 300, 0), 0);
+                beam.turn_on();
+                for (int frame = 0; frame < 60; frame++)
+                    beam.update();
+                Assert.True(beam.collide(near));
+                Assert.False(beam.collide(far));
+
+                // its cap is turned as its flares are
+                BeamCap cap = Get<BeamCap[]>(beam, "beam_caps")[0];
+                float flare_rotation = Get<AnimatedTexture>(beam.spawn_flare(near.position), "animation").rotation;
+                Assert.Equal(flare_rotation, Get<AnimatedTexture>(cap, "animation").rotation);
+            });
+        }
+
+        [Fact]
         public void LevelScriptSpawnsEnemiesThatTakeAndDealDamage()
         {
             GameThread.Run(run =>

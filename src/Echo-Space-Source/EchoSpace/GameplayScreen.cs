@@ -277,6 +277,9 @@ namespace EchoSpace
         {
             foreach (SoundEffect effect in this.sounds.Values)
                 effect.Dispose();
+            star_field.UnloadContent();
+            renderTargetCurrent.Dispose();
+            renderTargetPrevious.Dispose();
         }
 
         public PlayerShip get_player_ship() {
@@ -867,7 +870,7 @@ namespace EchoSpace
                 if (list[i].is_dead) {
                     T x = list[i];
                     x.UnloadContent();
-                    list.RemoveAt(i);
+                    list.RemoveAt(i--);
                 }
             }
         }

@@ -146,7 +146,7 @@ namespace EchoSpace
             _position = new_position;
             x = _position.X;
             y = _position.Y;
-            animation.rotation = new_facing;
+            animation.rotation = new_facing + MathHelper.PiOver2;
             color = new_color;
 
             if (i.game_time % 2 == 0)

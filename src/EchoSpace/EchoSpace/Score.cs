@@ -22,7 +22,7 @@ namespace EchoSpace {
             set {
                 _score = value;
                 score_str = "SCORE: " + _score.ToString("n0");
-                font_origin.X = font.MeasureString(score_str).Length() / 2;
+                font_origin.X = font.MeasureString(score_str).X / 2;
 			}
 		}
         public Score(GameplayScreen parent) : base(parent) {

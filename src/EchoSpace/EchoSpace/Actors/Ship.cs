@@ -154,7 +154,7 @@ namespace EchoSpace
                 effect_y = y;
             }
 
-            for (int i = 0; i < game.randNum.Next(4, 8); i++)
+            for (int i = 0, count = game.randNum.Next(4, 8); i < count; i++)
             {
                 spawn_damage_effects(effect_x, effect_y);
             }

@@ -83,6 +83,14 @@ namespace EchoSpace
                 starfield_array[i].draw();
             }
         }
+
+        public void UnloadContent()
+        {
+            for (int i = 0; i < starfield_array.Length; i++)
+            {
+                starfield_array[i].UnloadContent();
+            }
+        }
     }
 
     public class Actor
@@ -432,6 +440,15 @@ namespace EchoSpace
         public void set_textures(Texture2D[] textures)
         {
             this.textures = textures;
+        }
+
+        public override void UnloadContent()
+        {
+            //the render targets made by create_textures
+            for (int index = 0; index <= 3; index++)
+            {
+                textures[index].Dispose();
+            }
         }
 
         public virtual void update(int level)

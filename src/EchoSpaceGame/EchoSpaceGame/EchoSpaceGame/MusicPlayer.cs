@@ -14,6 +14,8 @@ namespace EchoSpace
         bool IsPlaying;
         float MaxVolume;
         string FileName;
+        //the last fade started by any player: each one waits for it, so fades run one at a time, in order
+        static Thread last_thread;
 
         public MusicPlayer(ContentManager content)
         {
@@ -29,24 +31,28 @@ namespace EchoSpace
         public void Play(string fileName)
         {
             FileName = fileName;
+            Thread previous = last_thread;
             Thread thread = new Thread(
-                new ThreadStart(PlayTrack));
+                () => { if (previous != null) previous.Join(); PlayTrack(fileName); });
+            last_thread = thread;
             thread.Start();
         }
 
         public void Stop()
         {
+            Thread previous = last_thread;
             Thread thread = new Thread(
-                new ThreadStart(StopTrack));
+                () => { if (previous != null) previous.Join(); StopTrack(); });
+            last_thread = thread;
             thread.Start();
         }
 
-        private void PlayTrack()
+        private void PlayTrack(string fileName)
         {
             FadeOut();
             try
             {
-                MediaPlayer.Play(content.Load<Song>(@"music\" + FileName));
+                MediaPlayer.Play(content.Load<Song>(@"music\" + fileName));
             }
             catch { }
             FadeIn();
