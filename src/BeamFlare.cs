@@ -38,7 +38,7 @@ namespace EchoSpace
 
             animation = new AnimatedTexture(center, beam_facing + MathHelper.PiOver2);
 
-            animation_frame = i.randNum.Next(4);
+            animation_frame = parent.randNum.Next(4);
         }
 
         public override void update()
@@ -77,7 +77,7 @@ namespace EchoSpace
             width = 90;
             height = 90;
 
-            animation.load(i.Content, "lightning_yellow_flare", 4, 2, 2, true);
+            animation.load(parent.Content, "lightning_yellow_flare", 4, 2, 2, true);
         }
     }
 
@@ -99,7 +99,7 @@ namespace EchoSpace
             width = 70;
             height = 70;
 
-            animation.load(i.Content, "lightning_red_flare", 4, 2, 2, true);
+            animation.load(parent.Content, "lightning_red_flare", 4, 2, 2, true);
         }
     }
 
@@ -111,7 +111,7 @@ namespace EchoSpace
             width = 90;
             height = 90;
 
-            animation.load(i.Content, "lightning_blue_flare", 4, 2, 2, true);
+            animation.load(parent.Content, "lightning_blue_flare", 4, 2, 2, true);
         }
     }
 
@@ -149,7 +149,7 @@ namespace EchoSpace
             animation.rotation = new_facing + MathHelper.PiOver2;
             color = new_color;
 
-            if (i.game_time % 2 == 0)
+            if (parent.game_time % 2 == 0)
             {
                 animation_frame++;
 
@@ -174,7 +174,7 @@ namespace EchoSpace
             width = 50;
             height = 50;
 
-            animation.load(i.Content, "lightning_yellow_flare", 4, 2, 2, true);
+            animation.load(parent.Content, "lightning_yellow_flare", 4, 2, 2, true);
         }
     }
 
@@ -186,7 +186,7 @@ namespace EchoSpace
             width = 50;
             height = 50;
 
-            animation.load(i.Content, "lightning_red_flare", 4, 2, 2, true);
+            animation.load(parent.Content, "lightning_red_flare", 4, 2, 2, true);
         }
     }
 
@@ -198,7 +198,7 @@ namespace EchoSpace
             width = 50;
             height = 50;
 
-            animation.load(i.Content, "lightning_blue_flare", 4, 2, 2, true);
+            animation.load(parent.Content, "lightning_blue_flare", 4, 2, 2, true);
         }
     }
 }

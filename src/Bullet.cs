@@ -32,7 +32,7 @@ namespace EchoSpace
         {
             base.update();
 
-            if (y < -10 || y > i.grid_height + 10 || x < -200 || x > i.grid_width + 200)
+            if (y < -10 || y > parent.grid_height + 10 || x < -200 || x > parent.grid_width + 200)
                 is_dead = true;
         }
         public override void draw()
@@ -57,7 +57,7 @@ namespace EchoSpace
 
             damage = 100;
 
-            sprite_texture = i.get_texture("slug");
+            sprite_texture = parent.get_texture("slug");
             center = new Vector2(sprite_texture.Width / 2, sprite_texture.Height / 2);
         }
     }
@@ -86,7 +86,7 @@ namespace EchoSpace
             Array.Copy(collision_points, collision_points_orig, 3);
 
             damage = 200;
-            sprite_texture = i.get_texture("big_slug");
+            sprite_texture = parent.get_texture("big_slug");
             center = new Vector2(sprite_texture.Width / 2, sprite_texture.Height / 2);
         }
     }

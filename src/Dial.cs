@@ -40,7 +40,7 @@ namespace EchoSpace {
             flash_discharge = 1;
             flash_color = new Color(flash, flash, flash, 0);
 
-            black_texture = i.Content.Load<Texture2D>("sprites\\hud_ring_black");
+            black_texture = parent.Content.Load<Texture2D>("sprites\\hud_ring_black");
         }
 
         public override void update() {
@@ -90,13 +90,13 @@ namespace EchoSpace {
     public class TeleportCharge : Dial {
         public TeleportCharge(GameplayScreen parent) : base(parent) {
 
-            int x_mod = ((int)(i.GraphicsDevice.Viewport.AspectRatio * i.grid_height) - i.grid_width) / 2;
+            int x_mod = ((int)(parent.GraphicsDevice.Viewport.AspectRatio * parent.grid_height) - parent.grid_width) / 2;
 
-            x = i.grid_width + x_mod - width - 46;
+            x = parent.grid_width + x_mod - width - 46;
             rect = new Rectangle(x_draw, y_draw, (int)width, (int)height);
-            animation.load(i.Content, "exp", 32, 4, 4, true);
+            animation.load(parent.Content, "exp", 32, 4, 4, true);
             frame = -1;
-            sprite_texture = i.Content.Load<Texture2D>("sprites\\hud_warp_flash");
+            sprite_texture = parent.Content.Load<Texture2D>("sprites\\hud_warp_flash");
             flash_rect = new Rectangle(x_draw + 32, y_draw + 32, sprite_texture.Width / 2, sprite_texture.Height / 2);
             flash_origin = new Vector2(sprite_texture.Width / 2, sprite_texture.Height / 2);
         }
@@ -108,7 +108,7 @@ namespace EchoSpace {
 
             if (new_percent == 1 && new_percent > percent) {
                 discharge = discharge_time;
-                i.play_sound("warp_recharge");
+                parent.play_sound("warp_recharge");
             }
 
             percent = new_percent;
@@ -131,14 +131,14 @@ namespace EchoSpace {
 
         public Lives(GameplayScreen parent) : base(parent) {
 
-            int x_mod = ((int)(i.GraphicsDevice.Viewport.AspectRatio * i.grid_height) - i.grid_width) / 2;
+            int x_mod = ((int)(parent.GraphicsDevice.Viewport.AspectRatio * parent.grid_height) - parent.grid_width) / 2;
 
             x = -x_mod + 47;
             rect = new Rectangle(x_draw, y_draw, (int)width, (int)height);
-            animation.load(i.Content, "lives", 3, 4, 3, true);
+            animation.load(parent.Content, "lives", 3, 4, 3, true);
             frame = 2;
             lives = 3;
-            sprite_texture = i.Content.Load<Texture2D>("sprites\\hud_lives_flash");
+            sprite_texture = parent.Content.Load<Texture2D>("sprites\\hud_lives_flash");
             flash_rect = new Rectangle(x_draw + 32, y_draw + 32, sprite_texture.Width / 2, sprite_texture.Height / 2);
             flash_origin = new Vector2(sprite_texture.Width / 2, sprite_texture.Height / 2);
         }

@@ -36,20 +36,20 @@ namespace EchoSpace
 
             //Load animations
             particles = new AnimatedTexture(center, facing);
-            particles.load(i.Content, "enemy_particles", 24, 4, 3, true);
+            particles.load(parent.Content, "enemy_particles", 24, 4, 3, true);
 
             screen_rect = new Rectangle();
             color = Color.White;
-            rotation = MathHelper.Lerp(-0.1f, 0.1f, (float)i.randNum.NextDouble());
+            rotation = MathHelper.Lerp(-0.1f, 0.1f, (float)parent.randNum.NextDouble());
 
-            x_mod = i.randNum.Next(-10, 10);
-            y_mod = i.randNum.Next(-10, 10);
+            x_mod = parent.randNum.Next(-10, 10);
+            y_mod = parent.randNum.Next(-10, 10);
 
-            width_mod = i.randNum.Next(7);
-            height_mod = i.randNum.Next(7);
+            width_mod = parent.randNum.Next(7);
+            height_mod = parent.randNum.Next(7);
 
-            slow_velocity = new Vector2(MathHelper.Lerp(-1.5f, 1.5f, (float)i.randNum.NextDouble()), MathHelper.Lerp(-1.5f, 1.5f, (float)i.randNum.NextDouble()));
-            fast_velocity = new Vector2(MathHelper.Lerp(-8f, 8f, (float)i.randNum.NextDouble()), MathHelper.Lerp(-8f, 8f, (float)i.randNum.NextDouble()));
+            slow_velocity = new Vector2(MathHelper.Lerp(-1.5f, 1.5f, (float)parent.randNum.NextDouble()), MathHelper.Lerp(-1.5f, 1.5f, (float)parent.randNum.NextDouble()));
+            fast_velocity = new Vector2(MathHelper.Lerp(-8f, 8f, (float)parent.randNum.NextDouble()), MathHelper.Lerp(-8f, 8f, (float)parent.randNum.NextDouble()));
 
             timer = 600;
             is_dead = true;
@@ -98,8 +98,8 @@ namespace EchoSpace
         {
             base.update();
 
-            if (y < -210 || y > i.GraphicsDevice.Viewport.Height + 10 ||
-                x < -210 || x > i.GraphicsDevice.Viewport.Width + 10)
+            if (y < -210 || y > parent.GraphicsDevice.Viewport.Height + 10 ||
+                x < -210 || x > parent.GraphicsDevice.Viewport.Width + 10)
                 is_dead = true;
 
             timer--;

@@ -22,11 +22,11 @@ namespace EchoSpace
             x = x_start;
             y = y_start;
             _position = new Vector2(x, y);
-            facing = (float)(i.randNum.NextDouble() * Math.PI * 2.0);
+            facing = (float)(parent.randNum.NextDouble() * Math.PI * 2.0);
             width = 128;
             height = 128;
 
-            sprite_texture = i.get_texture("energy_ripple");
+            sprite_texture = parent.get_texture("energy_ripple");
             center = new Vector2(64, 64);
 
             timer = 60;
@@ -91,7 +91,7 @@ namespace EchoSpace
             width = 100;
             height = 100;
 
-            sprite_texture = i.get_texture("energy_spike");
+            sprite_texture = parent.get_texture("energy_spike");
             center = new Vector2(sprite_texture.Width / 2, sprite_texture.Height / 2);
 
             timer = 10;
@@ -151,7 +151,7 @@ namespace EchoSpace
             height = core.get_size();
 
             animation = new AnimatedTexture(new Vector2(64, 64), 0.0f);
-            animation.load(i.Content, "coreglow1", 32, 4, 4, true);
+            animation.load(parent.Content, "coreglow1", 32, 4, 4, true);
 
             timer = 20;
             base_color = new Color(255, 255, 255, 0);

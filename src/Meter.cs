@@ -70,7 +70,7 @@ namespace EchoSpace {
             flash_discharge = 1;
             flash_color = new Color(flash, flash, flash, 0);
 
-            screen_width_modifier = ((int)(i.GraphicsDevice.Viewport.AspectRatio * i.grid_height) - i.grid_width) / 2;
+            screen_width_modifier = ((int)(parent.GraphicsDevice.Viewport.AspectRatio * parent.grid_height) - parent.grid_width) / 2;
         }
 
         public override void update() {
@@ -134,14 +134,14 @@ namespace EchoSpace {
         public EnergyMeter(GameplayScreen parent)
             : base(parent)
         {
-            sprite_texture = i.Content.Load<Texture2D>("sprites\\hud_lines_blue");
-            bar_texture = i.Content.Load<Texture2D>("sprites\\hud_bar_blue1");
-            black_bar_texture = i.Content.Load<Texture2D>("sprites\\hud_bar_black");
-            flash_texture = i.Content.Load<Texture2D>("sprites\\hud_bomb_flash");
+            sprite_texture = parent.Content.Load<Texture2D>("sprites\\hud_lines_blue");
+            bar_texture = parent.Content.Load<Texture2D>("sprites\\hud_bar_blue1");
+            black_bar_texture = parent.Content.Load<Texture2D>("sprites\\hud_bar_black");
+            flash_texture = parent.Content.Load<Texture2D>("sprites\\hud_bomb_flash");
 
             width = sprite_texture.Width / 2;
             height = sprite_texture.Height / 2;
-            x = i.grid_width + screen_width_modifier - width + 50;
+            x = parent.grid_width + screen_width_modifier - width + 50;
             y = height - 50;
             lines_rect = new Rectangle(x_draw, y_draw, (int)width, (int)height);
             bar_rect = new Rectangle(x_draw + 69, 0, bar_texture.Width / 2, 0);
@@ -170,10 +170,10 @@ namespace EchoSpace {
         {
             percent = 1;
 
-            sprite_texture = i.Content.Load<Texture2D>("sprites\\hud_lines_orange");
-            bar_texture = i.Content.Load<Texture2D>("sprites\\hud_bar_orange1");
-            black_bar_texture = i.Content.Load<Texture2D>("sprites\\hud_bar_blackl");
-            flash_texture = i.Content.Load<Texture2D>("sprites\\hud_health_flash");
+            sprite_texture = parent.Content.Load<Texture2D>("sprites\\hud_lines_orange");
+            bar_texture = parent.Content.Load<Texture2D>("sprites\\hud_bar_orange1");
+            black_bar_texture = parent.Content.Load<Texture2D>("sprites\\hud_bar_blackl");
+            flash_texture = parent.Content.Load<Texture2D>("sprites\\hud_health_flash");
 
             width = sprite_texture.Width / 2;
             height = sprite_texture.Height / 2;
@@ -231,13 +231,13 @@ namespace EchoSpace {
 
         public BossMeter(GameplayScreen parent, int x_mod)
             : base(parent) {
-            sprite_texture = i.Content.Load<Texture2D>("sprites\\boss_health_lines");
-            bar_texture = i.Content.Load<Texture2D>("sprites\\boss_health_orange");
-            black_bar_texture = i.Content.Load<Texture2D>("sprites\\boss_health_black");
+            sprite_texture = parent.Content.Load<Texture2D>("sprites\\boss_health_lines");
+            bar_texture = parent.Content.Load<Texture2D>("sprites\\boss_health_orange");
+            black_bar_texture = parent.Content.Load<Texture2D>("sprites\\boss_health_black");
 
             width = sprite_texture.Width / 2;
             height = sprite_texture.Height / 2;
-            x = (i.grid_width / 2) - (width / 2) + x_mod;
+            x = (parent.grid_width / 2) - (width / 2) + x_mod;
             y = 560;
             lines_rect = new Rectangle(x_draw, y_draw, (int)width, (int)height);
             bar_rect = new Rectangle(x_draw + 9, y_draw + 9, bar_texture.Width / 2, bar_texture.Height / 2);

@@ -95,7 +95,7 @@ namespace EchoSpace
 
     public class Actor
     {
-        protected GameScreen i;
+        protected GameScreen parent;
         protected ScreenManager screen_manager;
         protected SpriteBatch spriteBatch;
         protected Texture2D sprite_texture;
@@ -130,8 +130,8 @@ namespace EchoSpace
         public bool in_bounds
         {
             get {
-                return x > 0 && x < i.grid_width &&
-                    y > 0 && y < i.grid_height;
+                return x > 0 && x < parent.grid_width &&
+                    y > 0 && y < parent.grid_height;
             }
         }
 
@@ -151,7 +151,7 @@ namespace EchoSpace
         public float y_draw_f
         {
             get {
-                return i.grid_height - y;
+                return parent.grid_height - y;
             }
         }
 
@@ -184,11 +184,11 @@ namespace EchoSpace
         //constructor
         public Actor(GameScreen parent)
         {
-            i = parent;
-            screen_manager = i.ScreenManager;
+            this.parent = parent;
+            screen_manager = parent.ScreenManager;
             spriteBatch = screen_manager.SpriteBatch;
 
-            collision_texture = i.get_texture("collision_radius");
+            collision_texture = parent.get_texture("collision_radius");
         }
 
         public virtual void UnloadContent()
@@ -209,16 +209,16 @@ namespace EchoSpace
             _position.X = x;
             _position.Y = y;
 
-            if (x < -i.grid_width ||
-                x > i.grid_width * 2 ||
-                y < -i.grid_height ||
-                y > i.grid_height * 2)
+            if (x < -parent.grid_width ||
+                x > parent.grid_width * 2 ||
+                y < -parent.grid_height ||
+                y > parent.grid_height * 2)
             {
                 is_dead = true;
             }
 
             //trasnform the collision points
-            if((i.game_time % 4) == 0 &&
+            if((parent.game_time % 4) == 0 &&
                 angle != last_angle)
             {
                 //loop through the collision points
@@ -330,7 +330,7 @@ namespace EchoSpace
             scroll_speed = speed;
             scroll_value = 0;
             
-            sprite_texture = i.Content.Load<Texture2D>(
+            sprite_texture = parent.Content.Load<Texture2D>(
                 @"sprites\" + texture);
 
             width = sprite_texture.Width * scale;
@@ -391,11 +391,11 @@ namespace EchoSpace
                 Vector2 offset = v / iterations;
 
                 RenderTarget2D target = new RenderTarget2D(
-                    i.GraphicsDevice, (int)width, (int)height,
-                    false, i.GraphicsDevice.PresentationParameters.BackBufferFormat,
-                    i.GraphicsDevice.PresentationParameters.DepthStencilFormat);
-                i.GraphicsDevice.SetRenderTarget(target);
-                i.GraphicsDevice.Clear(Color.Black);
+                    parent.GraphicsDevice, (int)width, (int)height,
+                    false, parent.GraphicsDevice.PresentationParameters.BackBufferFormat,
+                    parent.GraphicsDevice.PresentationParameters.DepthStencilFormat);
+                parent.GraphicsDevice.SetRenderTarget(target);
+                parent.GraphicsDevice.Clear(Color.Black);
 
                 spriteBatch.Begin();
                 for (int it = 0; it < iterations; it++)
@@ -425,7 +425,7 @@ namespace EchoSpace
                 }
                 spriteBatch.End();
 
-                i.GraphicsDevice.SetRenderTarget(null);
+                parent.GraphicsDevice.SetRenderTarget(null);
 
                 textures[index] = target;
             }
@@ -590,17 +590,17 @@ namespace EchoSpace
             : base(parent, texture, speed,
                 start_position, scale, flip, color)
         {
-            sprite_texture0 = i.Content.Load<Texture2D>(@"sprites\blank");
+            sprite_texture0 = parent.Content.Load<Texture2D>(@"sprites\blank");
 
             if (texture == "blueside1")
             {
-                sprite_texture2 = i.Content.Load<Texture2D>(@"sprites\greenside1");
-                sprite_texture3 = i.Content.Load<Texture2D>(@"sprites\redside1");
+                sprite_texture2 = parent.Content.Load<Texture2D>(@"sprites\greenside1");
+                sprite_texture3 = parent.Content.Load<Texture2D>(@"sprites\redside1");
             }
             else
             {
-                sprite_texture2 = i.Content.Load<Texture2D>(@"sprites\greenside2");
-                sprite_texture3 = i.Content.Load<Texture2D>(@"sprites\redside2");
+                sprite_texture2 = parent.Content.Load<Texture2D>(@"sprites\greenside2");
+                sprite_texture3 = parent.Content.Load<Texture2D>(@"sprites\redside2");
             }
 
             set_textures(create_textures());

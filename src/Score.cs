@@ -26,16 +26,16 @@ namespace EchoSpace {
 			}
 		}
         public Score(GameplayScreen parent) : base(parent) {
-            x = i.grid_width / 2;
+            x = parent.grid_width / 2;
 			y = 70;
 
-			Viewport viewport = i.GraphicsDevice.Viewport;
+			Viewport viewport = parent.GraphicsDevice.Viewport;
             // Hack to make the score appear in the middle of the divider
-            if (viewport.Height == 480 || i.GraphicsDevice.Viewport.Height == 576) {
+            if (viewport.Height == 480 || parent.GraphicsDevice.Viewport.Height == 576) {
                 y += 50;
             }
 
-			font = i.Content.Load<SpriteFont>("fonts\\score_font");
+			font = parent.Content.Load<SpriteFont>("fonts\\score_font");
             font_pos = new Vector2(x_draw, y_draw);
 			font_origin = new Vector2(0, 0);
 

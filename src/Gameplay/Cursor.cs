@@ -78,7 +78,7 @@ namespace EchoSpace
         {
             if (alpha > 0)
             {
-                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive, null, null, null, null, i.sprite_scale);
+                spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Additive, null, null, null, null, parent.sprite_scale);
                 spriteBatch.Draw(sprite_texture, cursor_rect, null, color, facing, center, SpriteEffects.None, 1);
                 spriteBatch.End();
             }
@@ -90,7 +90,7 @@ namespace EchoSpace
         public CurorAim(GameScreen parent, float start_x, float start_y)
             : base(parent, start_x, start_y)
         {
-            sprite_texture = i.Content.Load<Texture2D>("sprites\\cursor_aim");
+            sprite_texture = parent.Content.Load<Texture2D>("sprites\\cursor_aim");
             center = new Vector2(32, 32);
             width = 35;
             height = 35;
