@@ -7,7 +7,6 @@ namespace EchoSpace
     {
         public Level2(GameplayScreen game) : base(game)
         {
-            float HALF = (float)(0.75 * Math.PI);
             boss_time = 200 * 61;
             next_level = 3;
 
@@ -115,10 +114,10 @@ namespace EchoSpace
                     }, 
 						8, 15),
                      new Event (Difficulty.easy,   2640, new Spawn[]{ 
-                        new Spawn("EnemyMage", 900, -200, HALF),
+                        new Spawn("EnemyMage", 900, -200, Formation.three_quarter_pi),
                     }),
                      new Event (Difficulty.advanced,   2740, new Spawn[]{ 
-                        new Spawn("EnemyPeon", 900, -200, HALF),
+                        new Spawn("EnemyPeon", 900, -200, Formation.three_quarter_pi),
                     }, 
 						3, 25),
                      new Event (Difficulty.expert,   2760, new Spawn[]{ 
