@@ -35,7 +35,7 @@ namespace EchoSpace {
             }
         }
 
-        Texture2D texure;
+        Texture2D texture;
 
         public float rotation;
         public float depth;
@@ -78,9 +78,9 @@ namespace EchoSpace {
 
         public void load(ContentManager content, string asset, int frameCount, int frameTime, int columns, bool repeat) {
             load(frameCount, frameTime, columns, repeat);
-            texure = content.Load<Texture2D>("sprites\\" + asset);
-            frame_width = texure.Width / col_count;
-            frame_height = texure.Height / row_count;
+            texture = content.Load<Texture2D>("sprites\\" + asset);
+            frame_width = texture.Width / col_count;
+            frame_height = texture.Height / row_count;
         }
 
         public void load(ContentManager content, string asset, int frameCount, int frameTime, bool repeat) {
@@ -124,7 +124,7 @@ namespace EchoSpace {
                                                  frame_width,
                                                  frame_height);
 
-            batch.Draw(texure, screen_rect, frame_rect, color, rotation, origin, SpriteEffects.None, depth);
+            batch.Draw(texture, screen_rect, frame_rect, color, rotation, origin, SpriteEffects.None, depth);
         }
 
         public void draw_left_frame(SpriteBatch batch, int frame, Rectangle screen_rect, Color color)
@@ -135,7 +135,7 @@ namespace EchoSpace {
                                                  frame_width / 2,
                                                  frame_height);
 
-            batch.Draw(texure, screen_rect, frame_rect, color, rotation, origin, SpriteEffects.None, depth);
+            batch.Draw(texture, screen_rect, frame_rect, color, rotation, origin, SpriteEffects.None, depth);
         }
 
         public void draw_right_frame(SpriteBatch batch, int frame, Rectangle screen_rect, Color color)
@@ -147,7 +147,7 @@ namespace EchoSpace {
                                                  frame_width / 2,
                                                  frame_height);
 
-            batch.Draw(texure, screen_rect, frame_rect, color, rotation, origin, SpriteEffects.None, depth);
+            batch.Draw(texture, screen_rect, frame_rect, color, rotation, origin, SpriteEffects.None, depth);
         }
     }
 }

@@ -163,10 +163,10 @@ namespace EchoSpace {
 			break;
 		}
 
-		Ship o;
+		Ship target;
 		if (s.link_target != "" &&
-		    link_targets.TryGetValue(s.link_target, out o)) {
-		    enemy.add_link(o);
+		    link_targets.TryGetValue(s.link_target, out target)) {
+		    enemy.add_link(target);
 		}
 		if (s.link_name != "") {
 		    if (link_targets.ContainsKey(s.link_name)) {

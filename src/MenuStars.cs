@@ -48,10 +48,10 @@ class MenuStars : GameScreen
 
   color_blur_effect = new Color(255, 255, 255, 255);
 
- int rand = 1500;
-  stars = new Star[rand];
+ int num_stars = 1500;
+  stars = new Star[num_stars];
   stars_available = new Queue<Star> ();
-  for(int i = 0; i < rand; i++)
+  for(int i = 0; i < num_stars; i++)
   {
    stars[i] = new Star(this);
    stars_available.Enqueue(stars[i]);

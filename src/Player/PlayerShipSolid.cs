@@ -256,7 +256,7 @@ namespace EchoSpace
             }
         }
 
-        public void remove_enegry(int power_take)
+        public void remove_energy(int power_take)
         {
             energy -= power_take;
             if (energy < 0)
