@@ -103,7 +103,7 @@ namespace EchoSpace {
         }
 
         public void add_beam() {
-            beam1 = new BeamYellowAngle(game, (Ship)this, (float)(-Math.PI / 2.0), new Vector2(0, -130));
+            beam1 = new BeamYellowAngle(game, this, (float)(-Math.PI / 2.0), new Vector2(0, -130));
             game.add_beam(beam1);
 
             if (shoot_target == null || shoot_target.is_dead) {

@@ -91,7 +91,7 @@ namespace EchoSpace {
                 new Boss3Leg(parent, this, x, y, leg_angle_mod * 4)};
 
             beam_angles = new float[5] { 0, MathHelper.WrapAngle(leg_angle_mod), MathHelper.WrapAngle(leg_angle_mod * 2), MathHelper.WrapAngle(leg_angle_mod * 3), MathHelper.WrapAngle(leg_angle_mod * 4) };
-            beams = new BeamAngle[5] { new BeamYellowFatAngle(game, (Ship)this, beam_angles[0]), new BeamYellowFatAngle(game, (Ship)this, beam_angles[1]), new BeamYellowFatAngle(game, (Ship)this, beam_angles[2]), new BeamYellowFatAngle(game, (Ship)this, beam_angles[3]), new BeamYellowFatAngle(game, (Ship)this, beam_angles[4])};
+            beams = new BeamAngle[5] { new BeamYellowFatAngle(game, this, beam_angles[0]), new BeamYellowFatAngle(game, this, beam_angles[1]), new BeamYellowFatAngle(game, this, beam_angles[2]), new BeamYellowFatAngle(game, this, beam_angles[3]), new BeamYellowFatAngle(game, this, beam_angles[4])};
             
             foreach (BeamAngle b in beams) {
                 b.turn_off();

@@ -125,7 +125,7 @@ namespace EchoSpace
 
         public float get_sound_pan()
         {
-            int screen_middle = (int)game.grid_width / 2;
+            int screen_middle = game.grid_width / 2;
             return MathHelper.Lerp(0f, 0.75f, (x - screen_middle) / screen_middle);
         }
         public float get_hum_volume()

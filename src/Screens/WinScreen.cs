@@ -35,7 +35,7 @@ namespace EchoSpace
             logo_texture = content.Load<Texture2D>("sprites\\you_win");
             logo_center = new Vector2(logo_texture.Width / 2, logo_texture.Height / 2);
             logo_rect = new Rectangle(ScreenManager.grid_width / 2, ScreenManager.grid_height / 2,
-                800, 600);
+                ScreenManager.grid_width, ScreenManager.grid_height);
             logo_rect.X += ScreenManager.sprite_translate;
 
             music_player = new MusicPlayer(content);
