@@ -40,7 +40,7 @@ namespace EchoSpace {
             collision_points_orig = new int[7, 3];
             Array.Copy(collision_points, collision_points_orig, 3 * 7);
 
-            behaviors = new EnemyBehavior[] {EnemyBehavior.waypoints, default(EnemyBehavior), EnemyBehavior.shoot_target};
+            behaviors = new EnemyBehavior[] {EnemyBehavior.waypoints, EnemyBehavior.straight, EnemyBehavior.shoot_target};
 
             acceleration = 0.03f;
             top_speed = 1.6f;

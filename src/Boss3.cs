@@ -59,7 +59,7 @@ namespace EchoSpace {
             hitpoints = max_hitpoints;
 
 
-            behaviors = new EnemyBehavior[] { default(EnemyBehavior), EnemyBehavior.bounce_off_walls, EnemyBehavior.shoot_target };
+            behaviors = new EnemyBehavior[] { EnemyBehavior.straight, EnemyBehavior.bounce_off_walls, EnemyBehavior.shoot_target };
             turn_lock = -1f;
             turn_top_speed = .005f * 3;
             turn_accel = 0.0001f;

@@ -373,7 +373,7 @@ namespace EchoSpace
                 {
                     // Bounce off the left and right as well as change the direction a bit.
                     thrust_vector.X = -thrust_vector.X;
-                    thrust_vector.Y += (float)(acceleration * MathHelper.Lerp(-0.5f, 0.5f, (float)game.randNum.NextDouble()));
+                    thrust_vector.Y += acceleration * MathHelper.Lerp(-0.5f, 0.5f, (float)game.randNum.NextDouble());
                     thrust_vector.Normalize();
                     thrust_vector *= acceleration;
 
@@ -392,7 +392,7 @@ namespace EchoSpace
                 {
                     // Bounce the up and down as well as change the direction a bit.
                     thrust_vector.Y = -thrust_vector.Y;
-                    thrust_vector.X += (float)(acceleration * MathHelper.Lerp(-0.5f, 0.5f, (float)game.randNum.NextDouble()));
+                    thrust_vector.X += acceleration * MathHelper.Lerp(-0.5f, 0.5f, (float)game.randNum.NextDouble());
                     thrust_vector.Normalize();
                     thrust_vector *= acceleration;
 
