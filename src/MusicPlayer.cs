@@ -31,18 +31,20 @@ namespace EchoSpace
         public void Play(string fileName)
         {
             FileName = fileName;
-            Thread previous = last_thread;
-            Thread thread = new Thread(
-                () => { if (previous != null) previous.Join(); PlayTrack(fileName); });
-            last_thread = thread;
-            thread.Start();
+            StartAfterLast(() => PlayTrack(fileName));
         }
 
         public void Stop()
         {
+            StartAfterLast(StopTrack);
+        }
+
+        //starts the fade on a thread of its own once the one started before it is done
+        private static void StartAfterLast(ThreadStart fade)
+        {
             Thread previous = last_thread;
             Thread thread = new Thread(
-                () => { if (previous != null) previous.Join(); StopTrack(); });
+                () => { if (previous != null) previous.Join(); fade(); });
             last_thread = thread;
             thread.Start();
         }
